@@ -1,4 +1,5 @@
 using Nokia.Multimedia.Euphoria.Common;
+using Nokia.Multimedia.Euphoria.Common.Threading;
 using System;
 using System.Collections;
 using System.Threading;

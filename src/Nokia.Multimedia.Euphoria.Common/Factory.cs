@@ -1,10 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using Nokia.Multimedia.Euphoria.Common.Properties;
 
 namespace Nokia.Multimedia.Euphoria.Common
 {
+  using Nokia.Multimedia.Euphoria.Common.Properties;
   /// <summary>
   /// Allows new instances of classes to be created without specifying the concrete type.
   /// Types are registered and then this Factory can be used to create instances of them.

@@ -1,9 +1,9 @@
 using System;
 using System.Reflection;
-using Nokia.Multimedia.Euphoria.Common.Properties;
 
 namespace Nokia.Multimedia.Euphoria.Common
 {
+  using Nokia.Multimedia.Euphoria.Common.Properties;
   internal sealed class FactoryObject
   {
     #region Private Members
@@ -58,7 +58,7 @@ namespace Nokia.Multimedia.Euphoria.Common
         throw new FactoryConfigurationException(Resources.ConstructorNotFound + _instanceType);
       }
 
-      if (_instantiationMode == InstantiationType.Single)
+      if (_instantiationMode == InstantiationType.Startup)
       {
         _instance = GetInstance();
       }

@@ -118,7 +118,7 @@ namespace Nokia.Multimedia.Euphoria.Common.CommandLines
         {
             get
             {
-                if (_launchMode == CommandLineLaunchMode.Undetermined)
+                if (_launchMode == CommandLineLaunchMode.None)
                 {
                     if (Environment.GetCommandLineArgs().Length == 2 &&
                         IsLaunchCommand( CommandArg.Embedding))

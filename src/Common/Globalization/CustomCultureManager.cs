@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
-using Nokia.Multimedia.Euphoria.Common.Globalization.NokiaSupportAssistant08;
-using Nokia.Multimedia.Euphoria.Common.Globalization.NokiaSupportAssistant16;
 
 namespace Nokia.Multimedia.Euphoria.Common.Globalization
 {

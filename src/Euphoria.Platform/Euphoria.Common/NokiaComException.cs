@@ -5,11 +5,11 @@ using System.Runtime.InteropServices;
 using System.Runtime.Serialization;
 using System.Xml;
 using Nokia.Multimedia.Euphoria.Common.MPlatformExceptions;
-using Nokia.Multimedia.Euphoria.Resources;
 using Nokia.Multimedia.Euphoria.Store;
 
 namespace Nokia.Multimedia.Euphoria.Common
 {
+    using Nokia.Multimedia.Euphoria.Resources;
     [Serializable]
     public class NokiaComException : NokiaException
     {

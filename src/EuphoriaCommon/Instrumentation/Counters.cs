@@ -8,6 +8,7 @@ using Nokia.Multimedia.Euphoria.Common.Instrumentation;
 
 namespace Nokia.Multimedia.Euphoria.Common.Instrumentation
 {
+	using Nokia.Multimedia.Euphoria.Resources;
 	public sealed class Counters : IDisposable
 	{
 		private List<PerformanceCounter> _counters = new List<PerformanceCounter>();
