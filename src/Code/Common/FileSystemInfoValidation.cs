@@ -503,7 +503,7 @@ namespace Nokia.Multimedia.Euphoria.Common
             ExclusiveAccessResult accessResult = ExclusiveAccessResult.Unknown;
 
             // perform enough attempts to wait out any other threads that have exclusive access
-            for(int i = 1; (accessResult = CheckExclusiveAccess(filePath)) != ExclusiveAccessResult.ExclusiveAccessGranted; i++)
+            for(int i = 1; (accessResult = CheckExclusiveAccess((object)filePath)) != ExclusiveAccessResult.ExclusiveAccessGranted; i++)
             {
                 // give up after the specified iterations
                 if(i >= numberOfIterations)
