@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Security;
 
@@ -44,7 +45,7 @@ namespace Nokia.Multimedia.Euphoria.Common
                 }
                 else if(access == FileAccess.Read)
                 {
-                    using(var entries = directoryInfo.EnumerateFileSystemInfos().GetEnumerator())
+                    using(IEnumerator<FileSystemInfo> entries = directoryInfo.EnumerateFileSystemInfos().GetEnumerator())
                     {
                         entries.MoveNext();
                     }
