@@ -27,11 +27,12 @@ namespace Startup
                     Console.WriteLine("No command queued.");
                     return;
                 }
-            }
 
-            for (CommandLine command = queue.DequeueCommandLine(); command.Command != CommandArg.None; command = queue.DequeueCommandLine())
-            {
-                Console.WriteLine(command.Command + ": " + string.Join(" | ", command.Parameters ?? new string[0]));
+                // dequeue before the event is disposed: the queue's timer raises CommandQueued while commands wait
+                for (CommandLine command = queue.DequeueCommandLine(); command.Command != CommandArg.None; command = queue.DequeueCommandLine())
+                {
+                    Console.WriteLine(command.Command + ": " + string.Join(" | ", command.Parameters ?? new string[0]));
+                }
             }
         }
     }
