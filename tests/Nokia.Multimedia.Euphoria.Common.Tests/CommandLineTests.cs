@@ -17,10 +17,12 @@ namespace Nokia.Multimedia.Euphoria.Common.Tests
                 {
                     queue.QueueCommandLine(commandLine);
                 }
+                Assert.Equal(queue.Count > 0, queue.HasCommandLines);
                 while (queue.Count > 0)
                 {
                     commands.Add(queue.DequeueCommandLine());
                 }
+                Assert.False(queue.HasCommandLines);
             }
             return commands;
         }

@@ -123,7 +123,7 @@ namespace Nokia.Multimedia.Euphoria.Common.CommandLines
         {
             get
             {
-                return (this._queueProcessingTimer != null);
+                return (this._commandLines != null && this._commandLines.Count > 0);
             }
         }
 
