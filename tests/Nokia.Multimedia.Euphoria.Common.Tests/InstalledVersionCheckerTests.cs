@@ -13,6 +13,7 @@ namespace Nokia.Multimedia.Euphoria.Common.Tests
             new[] { @"SOFTWARE\PC Connectivity Solution\Configurations\Nokia", "CableDriverVersion", "7.1.27.0" },
             new[] { @"SOFTWARE\Microsoft\Internet Explorer", "Version", "9.0.8112.16421" },
             new[] { @"SOFTWARE\Microsoft\NET Framework Setup\NDP\v3.5", "Version", "3.5.30729.4926" },
+            new[] { @"SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full", "Version", "4.0.30319" },
         };
 
         [Fact]
@@ -31,10 +32,12 @@ namespace Nokia.Multimedia.Euphoria.Common.Tests
                 Assert.Equal("7.1.27.0", Checker.CableDriverVersion);
                 Assert.Equal("9.0.8112.16421", Checker.IeVersion);
                 Assert.Equal("3.5.30729.4926", Checker.DotNetVersion(Checker.DotNetVersions.V35));
+                Assert.Equal("4.0.30319", Checker.DotNetVersion(Checker.DotNetVersions.V4));
                 Assert.Equal("7.1.180.94", SourcesChecker.PccsDriverVersion);
                 Assert.Equal("7.1.27.0", SourcesChecker.CableDriverVersion);
                 Assert.Equal("9.0.8112.16421", SourcesChecker.IeVersion);
                 Assert.Equal("3.5.30729.4926", SourcesChecker.DotNetVersion(SourcesChecker.DotNetVersions.V35));
+                Assert.Equal("4.0.30319", SourcesChecker.DotNetVersion(SourcesChecker.DotNetVersions.V4));
             }
             finally
             {

@@ -70,7 +70,7 @@ namespace Nokia.Multimedia.Euphoria
 		/// <summary>
 		/// The registry key for .NET 4.0 version location.
 		/// </summary>
-		private const string DotNetV4RegistryKeyLocation = @"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\NET Framework Setup\NDP\v4.0";
+		private const string DotNetV4RegistryKeyLocation = @"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\NET Framework Setup\NDP\v4\Full";
 
 		/// <summary>
 		/// The value that tells the .NET version.
