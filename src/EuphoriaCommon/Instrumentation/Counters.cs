@@ -102,7 +102,7 @@ namespace Nokia.Multimedia.Euphoria.Common.Instrumentation
 
 		public static TimeSpan ApplicationSessionTime
 		{
-			get { return _applicationTimer == null ? TimeSpan.Zero : new TimeSpan(_processStartupCompletedTime.Ticks + _applicationTimer.ElapsedTicks); }
+			get { return _applicationTimer == null ? TimeSpan.Zero : new TimeSpan(_processStartupCompletedTime.Ticks + _applicationTimer.Elapsed.Ticks); }
 		}
 
 		public static TimeSpan ApplicationStartupTime
