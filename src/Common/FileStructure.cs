@@ -111,18 +111,24 @@ namespace Nokia.Multimedia.Euphoria.Common
             for (int i = 0; i < directories.Length - 1; i++)
             {
                 string curDirectoryName = directories[i];
-                if (!currentFolder.Subfolders.TryGetValue(curDirectoryName, out currentFolder))
+                lock (currentFolder.SyncRoot)
                 {
-                    return null;
+                    if (!currentFolder.Subfolders.TryGetValue(curDirectoryName, out currentFolder))
+                    {
+                        return null;
+                    }
                 }
             }
 
             // Now see if the file name and value exists in that folder
             string fileName = directories[directories.Length - 1];
             string returnValue;
-            if (currentFolder.Files.TryGetValue(fileName, out returnValue))
+            lock (currentFolder.SyncRoot)
             {
-                return returnValue;
+                if (currentFolder.Files.TryGetValue(fileName, out returnValue))
+                {
+                    return returnValue;
+                }
             }
             return null;
         }
@@ -149,9 +155,12 @@ namespace Nokia.Multimedia.Euphoria.Common
             for (int i = 0; i < directories.Length - 1; i++)
             {
                 string curDirectoryName = directories[i];
-                if (!currentFolder.Subfolders.TryGetValue(curDirectoryName, out currentFolder))
+                lock (currentFolder.SyncRoot)
                 {
-                    throw new InvalidOperationException("The specified file does not exist in the FileStructure.");
+                    if (!currentFolder.Subfolders.TryGetValue(curDirectoryName, out currentFolder))
+                    {
+                        throw new InvalidOperationException("The specified file does not exist in the FileStructure.");
+                    }
                 }
             }
 
@@ -312,7 +321,10 @@ namespace Nokia.Multimedia.Euphoria.Common
         /// </summary>
         public void Clear()
         {
-            this.rootFolder.Subfolders.Clear();
+            lock (this.rootFolder.SyncRoot)
+            {
+                this.rootFolder.Subfolders.Clear();
+            }
         }
     }
 }
