@@ -94,21 +94,21 @@ namespace Nokia.Multimedia.Euphoria.Common
     /// into the out parameter. If it has not then the default value will be returned within the out parameter.
     /// </summary>
     /// <typeparam name="I">The type of the class to create and return.</typeparam>
-    /// <param name="param">Returned instance or the default value.</param>
+    /// <param name="value">Returned instance or the default value.</param>
     /// <returns>True if successful otherwise false.</returns>
-    public static bool TryGetInstance<I>(out I param)
+    public static bool TryGetInstance<I>(out I value)
     {
       object instance = GetInstance(typeof(I), false);
 
       if (instance == null)
       {
-        param = default(I);
+        value = default(I);
 
         return false;
       }
       else
       {
-        param = (I) instance;
+        value = (I) instance;
         
         return true;
       }

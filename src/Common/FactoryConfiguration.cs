@@ -86,16 +86,16 @@ namespace Nokia.Multimedia.Euphoria.Common
       Factory.ClearMappings();
 
       // Find all the Interface elements and find the mapping in the dictionary.
-      foreach (Configuration._interfaceRow _interface in config._interface)
+      foreach (Configuration._interfaceRow interfaceRow in config._interface)
       {
-        string typeName = _interface.type;
+        string typeName = interfaceRow.type;
 
-        if (!factoryObjectDictionary.ContainsKey(_interface._object))
+        if (!factoryObjectDictionary.ContainsKey(interfaceRow._object))
         {
-          throw new FactoryConfigurationException(Properties.Resources.TypeNameInvalid + _interface._object);
+          throw new FactoryConfigurationException(Properties.Resources.TypeNameInvalid + interfaceRow._object);
         }
 
-        Factory.AddMapping(LoadType(typeName), factoryObjectDictionary[_interface._object]);
+        Factory.AddMapping(LoadType(typeName), factoryObjectDictionary[interfaceRow._object]);
       }
     }
 

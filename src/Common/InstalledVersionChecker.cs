@@ -57,16 +57,16 @@ namespace Nokia.Multimedia.Euphoria.Common
     /// <returns>Version info</returns>
     public static string DotNetVersion(DotNetVersions version)
     {
-      string dotNEtVersion = null;
+      string dotNetVersion = null;
       switch (version)
       {
-        case DotNetVersions.V2: dotNEtVersion = RegistryHelper.SafelyGetString(DotNetV2RegistryKey, DotNetVersionRegistryValue); break;
-        case DotNetVersions.V3: dotNEtVersion = RegistryHelper.SafelyGetString(DotNetV3RegistryKey, DotNetVersionRegistryValue); break;
-        case DotNetVersions.V35: dotNEtVersion = RegistryHelper.SafelyGetString(DotNetV35RegistryKey, DotNetVersionRegistryValue); break;
-        case DotNetVersions.V4: dotNEtVersion = RegistryHelper.SafelyGetString(DotNetV4RegistryKey, DotNetVersionRegistryValue); break;
+        case DotNetVersions.V2: dotNetVersion = RegistryHelper.SafelyGetString(DotNetV2RegistryKey, DotNetVersionRegistryValue); break;
+        case DotNetVersions.V3: dotNetVersion = RegistryHelper.SafelyGetString(DotNetV3RegistryKey, DotNetVersionRegistryValue); break;
+        case DotNetVersions.V35: dotNetVersion = RegistryHelper.SafelyGetString(DotNetV35RegistryKey, DotNetVersionRegistryValue); break;
+        case DotNetVersions.V4: dotNetVersion = RegistryHelper.SafelyGetString(DotNetV4RegistryKey, DotNetVersionRegistryValue); break;
       }
 
-      return dotNEtVersion;
+      return dotNetVersion;
     }
 
     /// <summary>

@@ -426,7 +426,7 @@ namespace Nokia.Multimedia.Euphoria.Common
             }
 
             TInA typedA = default(TInA);
-            TInB otherB = default(TInB);
+            TInB typedB = default(TInB);
             foreach (object itemInA in first)
             {
                 typedA = itemInA as TInA;
@@ -434,10 +434,10 @@ namespace Nokia.Multimedia.Euphoria.Common
                 {
                     foreach (object itemInB in second)
                     {
-                        otherB = itemInB as TInB;
-                        if (otherB != null)
+                        typedB = itemInB as TInB;
+                        if (typedB != null)
                         {
-                            matrixAction(typedA, otherB);
+                            matrixAction(typedA, typedB);
                         }
                     }                    
                 }

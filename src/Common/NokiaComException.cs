@@ -105,10 +105,10 @@ namespace Nokia.Multimedia.Euphoria.Common
             var message = String.Empty;
             if (hrMap.ContainsKey(hr))
             {
-                var exception = hrMap[hr] as Type;
-                if (exception != null && typeof(Exception).IsAssignableFrom(exception))
+                var exceptionType = hrMap[hr] as Type;
+                if (exceptionType != null && typeof(Exception).IsAssignableFrom(exceptionType))
                 {
-                    return Activator.CreateInstance(exception) as Exception;
+                    return Activator.CreateInstance(exceptionType) as Exception;
                 }
 
                 message = hrMap[hr].ToString();
@@ -198,8 +198,8 @@ namespace Nokia.Multimedia.Euphoria.Common
             {
                 if (!String.IsNullOrEmpty(description)) // parse description from MPlatform
                 {
-                    var handler = new XmlParserContext(null, null, null, XmlSpace.None);
-                    var reader = new XmlTextReader(ex.Message, XmlNodeType.Element, handler);
+                    var context = new XmlParserContext(null, null, null, XmlSpace.None);
+                    var reader = new XmlTextReader(ex.Message, XmlNodeType.Element, context);
                     reader.XmlResolver = null;
                     while (reader.Read() && reader.IsStartElement())
                     {
@@ -223,10 +223,10 @@ namespace Nokia.Multimedia.Euphoria.Common
             var errorDisplayMessage = String.Empty;
             if (errorMap.ContainsKey(message))
             {
-                var exceptionName = errorMap[message] as Type;
-                if (exceptionName != null && exceptionName.IsSubclassOf(typeof(Exception)))
+                var exceptionType = errorMap[message] as Type;
+                if (exceptionType != null && exceptionType.IsSubclassOf(typeof(Exception)))
                 {
-                    return Activator.CreateInstance(exceptionName, new object[] { message, source }) as Exception;
+                    return Activator.CreateInstance(exceptionType, new object[] { message, source }) as Exception;
                 }
 
                 errorDisplayMessage = errorMap[message].ToString();

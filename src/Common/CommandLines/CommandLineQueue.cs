@@ -150,10 +150,10 @@ namespace Nokia.Multimedia.Euphoria.Common.CommandLines
                             continue;
 
                         case CommandArg.Ovi:
-                            int ovicommandareg = commandLineSegment.Trim().IndexOf(' ');
-                            if (ovicommandareg > -1)
+                            int oviCommandIndex = commandLineSegment.Trim().IndexOf(' ');
+                            if (oviCommandIndex > -1)
                             {
-                                string oviCommand = CommandLineHelper.CleanCommandLineArgument(commandLineSegment.Substring(ovicommandareg));
+                                string oviCommand = CommandLineHelper.CleanCommandLineArgument(commandLineSegment.Substring(oviCommandIndex));
                                 if (CommandLineHelper.IsOviCommand(oviCommand, OviDomain.MusicPlayer))
                                 {
                                     Uri navigationUri = new Uri(oviCommand);
