@@ -444,11 +444,7 @@ namespace Nokia.Multimedia.Euphoria.Common
         /// <returns>A combination of the values of <see cref="FileSystemInfoValidationIssues"/> indicating the issues found.</returns>
         public FileSystemInfoValidationIssues Validate()
         {
-            const FileSystemInfoValidationIssues issuesToCheck = FileSystemInfoValidationIssues.DoesNotExist | FileSystemInfoValidationIssues.PermissionDenied | FileSystemInfoValidationIssues.ReadAccessDenied |
-                                                                 FileSystemInfoValidationIssues.WriteAccessDenied | FileSystemInfoValidationIssues.InvalidAttributes | FileSystemInfoValidationIssues.NonDiskDrive | FileSystemInfoValidationIssues.NonPermanentDrive |
-                                                                 FileSystemInfoValidationIssues.AccessError;
-
-            return Validate(issuesToCheck);
+            return Validate(AllValidationIssues);
         }
 
         /// <summary>
@@ -464,16 +460,13 @@ namespace Nokia.Multimedia.Euphoria.Common
             }
 
             FileSystemInfoValidationIssues issuesFound = FileSystemInfoValidationIssues.None;
-            const FileSystemInfoValidationIssues accessValidationIssues = FileSystemInfoValidationIssues.DoesNotExist | FileSystemInfoValidationIssues.PermissionDenied | FileSystemInfoValidationIssues.ReadAccessDenied |
-                                                                          FileSystemInfoValidationIssues.WriteAccessDenied | FileSystemInfoValidationIssues.InvalidAttributes | FileSystemInfoValidationIssues.AccessError;
-            const FileSystemInfoValidationIssues driveValidationIssues = FileSystemInfoValidationIssues.NonDiskDrive | FileSystemInfoValidationIssues.NonPermanentDrive;
 
-            if(HasIssue(issuesToCheck, accessValidationIssues))
+            if(HasIssue(issuesToCheck, AccessAndPermissionValidationIssues))
             {
                 issuesFound |= CheckPermissions(issuesToCheck);
             }
 
-            if(HasIssue(issuesToCheck, driveValidationIssues))
+            if(HasIssue(issuesToCheck, DriveTypeValidationIssues))
             {
                 issuesFound |= CheckDriveType();
             }
