@@ -13,8 +13,7 @@ namespace Nokia.Multimedia.Euphoria.Common
             IApplicationAssociationRegistration result = null;
             try
             {
-                object obj = new ApplicationAssociationRegistration();
-                result = (obj as IApplicationAssociationRegistration);
+                result = new ApplicationAssociationRegistration() as IApplicationAssociationRegistration;
             }
             catch (COMException)
             {

@@ -1,4 +1,3 @@
-using Nokia.Multimedia.Euphoria.Common;
 using Nokia.Multimedia.Euphoria.Common.Threading;
 using System;
 using System.Collections;

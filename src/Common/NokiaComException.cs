@@ -129,10 +129,9 @@ namespace Nokia.Multimedia.Euphoria.Common
                 return null;
             }
 
-            COMException comException = null;
             string message;
 
-            comException = ex as COMException;
+            COMException comException = ex as COMException;
             if (comException != null)
             {
                 message = ParseMPlatformException(comException);

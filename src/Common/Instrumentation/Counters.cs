@@ -4,7 +4,6 @@ using System.ComponentModel;
 using System.Diagnostics;
 using System.Globalization;
 using System.Reflection;
-using Nokia.Multimedia.Euphoria.Common.Instrumentation;
 
 namespace Nokia.Multimedia.Euphoria.Common.Instrumentation
 {
@@ -496,9 +495,7 @@ namespace Nokia.Multimedia.Euphoria.Common.Instrumentation
 				CounterCreationData ccd = counterCreationData[i];
 				PerformanceCounterSubType performanceCounterSubType = CounterCreationDataEx.GetSubType(ccd);
 
-				object performanceCounterWriter;
-
-				performanceCounterWriter = GetPerformanceCounterWriter(ccd);
+				object performanceCounterWriter = GetPerformanceCounterWriter(ccd);
 
 				if (ccd.CounterType == PerformanceCounterType.AverageTimer32)
 				{
@@ -551,7 +548,7 @@ namespace Nokia.Multimedia.Euphoria.Common.Instrumentation
 					performanceCounter = null;
 				}
 			}
-			return (performanceCounter == null ? (ISimplePerformanceCounterWriter) new NullPerformanceCounterWriter(_categoryName, counterCreationData) : (ISimplePerformanceCounterWriter) new SystemPerformanceCounterWriter(performanceCounter));
+			return (performanceCounter == null ? (ISimplePerformanceCounterWriter) new NullPerformanceCounterWriter(_categoryName, counterCreationData) : new SystemPerformanceCounterWriter(performanceCounter));
 		}
 
 		#endregion
