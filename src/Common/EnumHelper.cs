@@ -18,10 +18,10 @@ namespace Nokia.Multimedia.Euphoria.Common
             if (enumVal == null) return string.Empty;
 
             string desc = string.Empty;
-            var fieldEnumField = enumVal.GetType().GetField(enumVal.ToString());
-            if (fieldEnumField == null) return desc;
+            var enumField = enumVal.GetType().GetField(enumVal.ToString());
+            if (enumField == null) return desc;
 
-            object[] attribArr = fieldEnumField.GetCustomAttributes(typeof(DescriptionAttribute), false);
+            object[] attribArr = enumField.GetCustomAttributes(typeof(DescriptionAttribute), false);
             if (attribArr.Length > 0)
             {
                 DescriptionAttribute attrib = (DescriptionAttribute)attribArr[0];

@@ -21,10 +21,10 @@ namespace Nokia.Multimedia.Euphoria.Common.Globalization
                 
             if (a != null && b != null)
             {
-                RegionInfo objX = new RegionInfo(a.Name);
-                RegionInfo objY = new RegionInfo(b.Name);
+                RegionInfo regionX = new RegionInfo(a.Name);
+                RegionInfo regionY = new RegionInfo(b.Name);
                 // Compare x with y
-                return String.Compare(objX.DisplayName, objY.DisplayName, StringComparison.CurrentCultureIgnoreCase);
+                return String.Compare(regionX.DisplayName, regionY.DisplayName, StringComparison.CurrentCultureIgnoreCase);
             }
             return 0;
         }
