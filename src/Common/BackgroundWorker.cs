@@ -206,11 +206,12 @@ namespace Nokia.Multimedia.Euphoria.Common
         // Handler running in the thread
         private void ProcessThreadMain()
         {
-            bool continueLoop = (itemsToProcess.Count > 0);
+            bool continueLoop;
 
             try
             {
                 Monitor.Enter(lockObject);
+                continueLoop = (itemsToProcess.Count > 0);
 
                 while (continueLoop == true)
                 {
@@ -222,10 +223,15 @@ namespace Nokia.Multimedia.Euphoria.Common
 
                     // no other thread / code can access this
                     // section now unless it enters lockObject again.
-                    DoProcess(container);
-
-                    // lock again so we can check for the exit condition
-                    Monitor.Enter(lockObject);
+                    try
+                    {
+                        DoProcess(container);
+                    }
+                    finally
+                    {
+                        // lock again so we can check for the exit condition
+                        Monitor.Enter(lockObject);
+                    }
 
                     // exit if the waiting queue is empty
                     if (itemsToProcess.Count == 0)
@@ -257,6 +263,8 @@ namespace Nokia.Multimedia.Euphoria.Common
             }
             finally
             {
+                // reset 'run' flag also when an item's handler throws
+                processingRunning = false;
                 Monitor.Exit(lockObject);
             }
         }

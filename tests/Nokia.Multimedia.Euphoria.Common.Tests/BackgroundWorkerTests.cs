@@ -37,6 +37,22 @@ namespace Nokia.Multimedia.Euphoria.Common.Tests
             Assert.Equal(new object[] { 1, 2, 3 }, processed);
             Assert.Equal(new[] { "started", "completed" }, events);
             Assert.Equal(new[] { "True BelowNormal" }, new HashSet<string>(threads));
+
+            // The test host lets a background thread die of an exception: the next item still gets processed.
+            using (BackgroundWorker worker = new BackgroundWorker(ThreadPriority.Normal))
+            using (AutoResetEvent handled = new AutoResetEvent(false))
+            {
+                worker.ProcessItem += delegate
+                {
+                    handled.Set();
+                    throw new InvalidOperationException();
+                };
+                worker.AddItem(this, 1);
+                Assert.True(handled.WaitOne(TimeSpan.FromSeconds(10)));
+                Thread.Sleep(100);
+                worker.AddItem(this, 2);
+                Assert.True(handled.WaitOne(TimeSpan.FromSeconds(5)));
+            }
         }
 
         [Fact]
