@@ -33,7 +33,7 @@ namespace Nokia.Multimedia.Euphoria.Common
         /// <summary>
         /// The file is not of type file and cannot be exclusive access checked
         /// </summary>
-        InvalidNotFile = 4
+        InvalidNotFile
     }
 
 }
