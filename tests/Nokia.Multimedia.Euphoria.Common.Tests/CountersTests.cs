@@ -57,7 +57,11 @@ namespace Nokia.Multimedia.Euphoria.Common.Tests
 
             Array.ForEach(writers, writer => writer.Start());
             Thread.Sleep(120);
+            writers[0].Pause();
+            Assert.True(writers[0].IsPaused);
+            writers[0].Continue();
             Array.ForEach(writers, writer => writer.Stop(2));
+            Assert.False(writers[0].IsPaused);
 
             Assert.InRange(milliseconds.RawValue, 55, 1000);
             Assert.Equal(1, seconds.RawValue);

@@ -55,7 +55,7 @@ namespace Nokia.Multimedia.Euphoria.Common.Instrumentation
         {
             get
             {
-                return (!this._stopwatch.IsRunning) && this._stopwatch.ElapsedTicks > 0 && _counter.RawValue != 0;
+                return (!this._stopwatch.IsRunning) && this._stopwatch.ElapsedTicks > 0;
             }
         }
 
@@ -116,6 +116,7 @@ namespace Nokia.Multimedia.Euphoria.Common.Instrumentation
             }
 
             this._operationsCounter.IncrementBy(numberOfOperations);
+            this._stopwatch.Reset();
         }
 
         public string CategoryName
