@@ -26,6 +26,7 @@ namespace Nokia.Multimedia.Euphoria.Common
     private static Dictionary<string, string> _iTunesFiles = null;
     private static string _iTunesLibraryPersistentId = string.Empty;
     private static Timer timerClearList = new Timer(5 * 60 * 1000); // Clear the list if memory is idle for more than 5 minutes.
+    private static readonly object _iTunesFilesLock = new object(); // Held while the list is read, loaded or cleared.
 
     private static Dictionary<string, ItcVersion> _itcVersions = new Dictionary<string, ItcVersion>(StringComparer.OrdinalIgnoreCase);
     private static bool _libraryPresent;
@@ -116,13 +117,16 @@ namespace Nokia.Multimedia.Euphoria.Common
     {
       get
       {
-        if (_iTunesFiles != null)
+        lock (_iTunesFilesLock)
         {
-          ResetTimer();
+          if (_iTunesFiles != null)
+          {
+            ResetTimer();
+            return _iTunesLibraryPersistentId;
+          }
+          LoadFileLocations();
           return _iTunesLibraryPersistentId;
         }
-        LoadFileLocations();
-        return _iTunesLibraryPersistentId;
       }
     }
 
@@ -136,13 +140,16 @@ namespace Nokia.Multimedia.Euphoria.Common
     {
       get
       {
-        if (_iTunesFiles != null)
+        lock (_iTunesFilesLock)
         {
-          ResetTimer();
+          if (_iTunesFiles != null)
+          {
+            ResetTimer();
+            return _iTunesFiles;
+          }
+          LoadFileLocations();
           return _iTunesFiles;
         }
-        LoadFileLocations();
-        return _iTunesFiles;
       }
     }
     
@@ -150,11 +157,14 @@ namespace Nokia.Multimedia.Euphoria.Common
         object sender,
         ElapsedEventArgs e)
     {
-        timerClearList.Stop();
-        if (_iTunesFiles != null)
+        lock (_iTunesFilesLock)
         {
-            _iTunesFiles.Clear();
-            _iTunesFiles = null;
+            timerClearList.Stop();
+            if (_iTunesFiles != null)
+            {
+                _iTunesFiles.Clear();
+                _iTunesFiles = null;
+            }
         }
     }
 
