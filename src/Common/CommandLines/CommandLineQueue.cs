@@ -54,13 +54,15 @@ namespace Nokia.Multimedia.Euphoria.Common.CommandLines
 
         private void QueueProcessingTimer_Tick(object dummy)
         {
-            if (this._commandLines != null && this._commandLines.Count > 0 && this.CommandQueued != null)
+            Queue commandLines = this._commandLines;
+            if (commandLines != null && commandLines.Count > 0 && this.CommandQueued != null)
             {
                 this.OnCommandLineQueued();
             }
             lock (this)
             {
-                if (this._commandLines == null || this._commandLines.Count == 0)
+                // Dispose, taking this lock, nulls both the queue and the timer
+                if (this._commandLines != null && this._commandLines.Count == 0)
                 {
                     this._queueProcessingTimer.Change(Timeout.Infinite, Timeout.Infinite);
                 }
@@ -249,20 +251,23 @@ namespace Nokia.Multimedia.Euphoria.Common.CommandLines
         {
             if (disposing)
             {
-                if (this._timeBetweenPlayCommands != null)
+                lock (this)
                 {
-                    this._timeBetweenPlayCommands = null;
-                }
-                if (this._commandLines != null)
-                {
-                    this._commandLines.Clear();
-                    this._commandLines = null;
-                }
+                    if (this._timeBetweenPlayCommands != null)
+                    {
+                        this._timeBetweenPlayCommands = null;
+                    }
+                    if (this._commandLines != null)
+                    {
+                        this._commandLines.Clear();
+                        this._commandLines = null;
+                    }
                 
-                if(this._queueProcessingTimer != null)
-                {
-                    this._queueProcessingTimer.Dispose();
-                    this._queueProcessingTimer = null;
+                    if(this._queueProcessingTimer != null)
+                    {
+                        this._queueProcessingTimer.Dispose();
+                        this._queueProcessingTimer = null;
+                    }
                 }
             }
         }
