@@ -64,8 +64,16 @@ namespace Nokia.Multimedia.Euphoria.Common
         /// </summary>
         public void Complete()
         {
-            _isCompleted = true;
-            _asyncWaitHandle.Set();
+            lock (this)
+            {
+                _isCompleted = true;
+
+                // the consumer may have disposed the result already
+                if (_asyncWaitHandle != null)
+                {
+                    _asyncWaitHandle.Set();
+                }
+            }
         }
 
         /// <summary>
@@ -96,9 +104,12 @@ namespace Nokia.Multimedia.Euphoria.Common
       
             if (isDisposing && _asyncWaitHandle != null)
             {
-                _asyncWaitHandle.Set();
-                _asyncWaitHandle.Close();
-                _asyncWaitHandle = null;
+                lock (this)
+                {
+                    _asyncWaitHandle.Set();
+                    _asyncWaitHandle.Close();
+                    _asyncWaitHandle = null;
+                }
             }
         }
     }

@@ -38,6 +38,8 @@ namespace Nokia.Multimedia.Euphoria.Common.Tests
             Assert.True(waiter.Join(TimeSpan.FromSeconds(10)));
             Assert.True(released);
             Assert.False(disposed.IsCompleted);
+            disposed.Complete();
+            Assert.True(disposed.IsCompleted);
         }
 
         [Fact]
