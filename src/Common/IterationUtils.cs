@@ -670,29 +670,30 @@ namespace Nokia.Multimedia.Euphoria.Common
                 throw new ArgumentNullException("transformMethod");
             }
 
-            IEnumerator<TInA> enumeratorA = first.GetEnumerator();
-            IEnumerator<TInB> enumeratorB = second.GetEnumerator();
-
-            bool hasItemA = false;
-            while ((hasItemA = enumeratorA.MoveNext()) && enumeratorB.MoveNext())
+            using (IEnumerator<TInA> enumeratorA = first.GetEnumerator())
+            using (IEnumerator<TInB> enumeratorB = second.GetEnumerator())
             {
-                yield return transformMethod(enumeratorA.Current, enumeratorB.Current);
-            }
-
-            if (alwaysFinishFirstEnumerator)
-            {
-                while (hasItemA)
+                bool hasItemA = false;
+                while ((hasItemA = enumeratorA.MoveNext()) && enumeratorB.MoveNext())
                 {
-                    yield return transformMethod(enumeratorA.Current, default(TInB));
-                    hasItemA = enumeratorA.MoveNext();
-                }                
-            }
+                    yield return transformMethod(enumeratorA.Current, enumeratorB.Current);
+                }
+
+                if (alwaysFinishFirstEnumerator)
+                {
+                    while (hasItemA)
+                    {
+                        yield return transformMethod(enumeratorA.Current, default(TInB));
+                        hasItemA = enumeratorA.MoveNext();
+                    }                
+                }
             
-            if (alwaysFinishSecondEnumerator)
-            {
-                while (enumeratorB.MoveNext())
+                if (alwaysFinishSecondEnumerator)
                 {
-                    yield return transformMethod(default(TInA), enumeratorB.Current);
+                    while (enumeratorB.MoveNext())
+                    {
+                        yield return transformMethod(default(TInA), enumeratorB.Current);
+                    }
                 }
             }
         }

@@ -77,6 +77,23 @@ namespace Nokia.Multimedia.Euphoria.Common.Tests
             Assert.Equal(new[] { "1a" }, IterationUtils.Merge<int, string, string>(three, false, one, false, (n, s) => n + s));
             Assert.Equal(new[] { "1a", "2", "3" }, IterationUtils.Merge<int, string, string>(three, true, one, true, (n, s) => n + s));
             Assert.Equal(new[] { "a1", "2", "3" }, IterationUtils.Merge<string, int, string>(one, true, three, true, (s, n) => s + (n == 0 ? "" : n.ToString())));
+
+            bool[] disposed = { false };
+            IterationUtils.Merge<int, string, string>(Tracked(disposed), false, one, false, (n, s) => n + s).ToList();
+            Assert.True(disposed[0]);
+        }
+
+        private static IEnumerable<int> Tracked(bool[] disposed)
+        {
+            try
+            {
+                yield return 1;
+                yield return 2;
+            }
+            finally
+            {
+                disposed[0] = true;
+            }
         }
     }
 }
