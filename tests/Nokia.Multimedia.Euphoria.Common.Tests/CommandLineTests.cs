@@ -41,6 +41,7 @@ namespace Nokia.Multimedia.Euphoria.Common.Tests
             Assert.Equal(2, commands.Count);
             AssertCommand(CommandArg.Play, "a.mp3", commands[0]);
             AssertCommand(CommandArg.Tab, "store", commands[1]);
+            Assert.True(commands[0] == new CommandLine(CommandArg.Play, new[] { "a.mp3" }));
         }
 
         [Fact]

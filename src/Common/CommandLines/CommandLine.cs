@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.IO;
 
 namespace Nokia.Multimedia.Euphoria.Common.CommandLines
@@ -74,7 +75,7 @@ namespace Nokia.Multimedia.Euphoria.Common.CommandLines
         /// <returns></returns>
         public bool Equals(CommandLine obj)
         {
-            return object.Equals(this.Command, obj.Command) && object.Equals(this.Parameters, obj.Parameters);
+            return object.Equals(this.Command, obj.Command) && StructuralComparisons.StructuralEqualityComparer.Equals(this.Parameters, obj.Parameters);
         }
 
         /// <summary>
