@@ -44,6 +44,7 @@ namespace Nokia.Multimedia.Euphoria.Common
             }
 
             string[] directories = uri.Segments;
+            directories[0] = uri.Host + directories[0];
             Folder currentFolder = rootFolder;
             Folder nextFolder = null;
 
@@ -104,6 +105,7 @@ namespace Nokia.Multimedia.Euphoria.Common
             }
 
             string[] directories = uri.Segments;
+            directories[0] = uri.Host + directories[0];
             Folder currentFolder = rootFolder;
 
             // Start at beginning of path folder array, but don't go all the way to the end
@@ -148,6 +150,7 @@ namespace Nokia.Multimedia.Euphoria.Common
             }
 
             string[] directories = uri.Segments;
+            directories[0] = uri.Host + directories[0];
             Folder currentFolder = rootFolder;
 
             // Start at beginning of path folder array, but don't go all the way to the end

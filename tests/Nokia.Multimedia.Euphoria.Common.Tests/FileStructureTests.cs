@@ -16,6 +16,7 @@ namespace Nokia.Multimedia.Euphoria.Common.Tests
             Assert.True(files.FileExists("/MUSIC/artist/SONG.MP3"));
             Assert.Equal("first", files.GetFileValue(new Uri("file:///music/ARTIST/song.mp3")));
             Assert.Equal("shared", files.GetFileValue(@"\\server\share\song.mp3"));
+            Assert.False(files.FileExists(@"\\Other\Share\Song.mp3"));
             Assert.False(files.FileExists("/Music/Song.mp3"));
 
             files.RemoveFile("/Music/Artist/Song.mp3");
