@@ -83,9 +83,8 @@ namespace Nokia.Multimedia.Euphoria.Common
         factoryObjectDictionary.Add(instance.key, new FactoryObject(instance.type, mode));
       }
 
-      Factory.ClearMappings();
-
       // Find all the Interface elements and find the mapping in the dictionary.
+      List<KeyValuePair<Type, FactoryObject>> mappings = new List<KeyValuePair<Type, FactoryObject>>();
       foreach (Configuration._interfaceRow interfaceRow in config._interface)
       {
         string typeName = interfaceRow.type;
@@ -95,7 +94,14 @@ namespace Nokia.Multimedia.Euphoria.Common
           throw new FactoryConfigurationException(Properties.Resources.TypeNameInvalid + interfaceRow._object);
         }
 
-        Factory.AddMapping(LoadType(typeName), factoryObjectDictionary[interfaceRow._object]);
+        mappings.Add(new KeyValuePair<Type, FactoryObject>(LoadType(typeName), factoryObjectDictionary[interfaceRow._object]));
+      }
+
+      // Replace the mappings only once the whole configuration has been read.
+      Factory.ClearMappings();
+      foreach (KeyValuePair<Type, FactoryObject> mapping in mappings)
+      {
+        Factory.AddMapping(mapping.Key, mapping.Value);
       }
     }
 

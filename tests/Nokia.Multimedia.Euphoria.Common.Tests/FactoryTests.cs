@@ -70,6 +70,9 @@ namespace Nokia.Multimedia.Euphoria.Common.Tests
             Assert.Equal("hello", Factory.GetInstance<IGreeter>().Greet());
             Assert.Same(Factory.GetInstance<IGreeter>(), Factory.GetInstance<IGreeter>());
             Assert.NotSame(Factory.GetInstance<IClock>(), Factory.GetInstance<IClock>());
+
+            Assert.Throws<FactoryConfigurationException>(() => FactoryConfiguration.Load(Configuration(GreeterType, "nobody", IGreeterType)));
+            Assert.Equal("hello", Factory.GetInstance<IGreeter>().Greet());
         }
 
         [Fact]
