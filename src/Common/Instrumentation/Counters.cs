@@ -585,7 +585,7 @@ namespace Nokia.Multimedia.Euphoria.Common.Instrumentation
 			}
 			if (missingCounters.Length > 0)
 			{
-				return new ArgumentNullException(string.Format(CultureInfo.InvariantCulture, "One or more performance counters used by Counters does not exist. (CategoryName={0}, MissingCounters={1})", _categoryName, string.Join("|", missingCounters)));
+				return new ArgumentNullException(null, string.Format(CultureInfo.InvariantCulture, "One or more performance counters used by Counters does not exist. (CategoryName={0}, MissingCounters={1})", _categoryName, string.Join("|", missingCounters)));
 			}
 			return null;
 		}
