@@ -25,7 +25,7 @@ namespace Nokia.Multimedia.Euphoria.Common
     /// <returns>True if equal, otherwise false.</returns>
     public override bool Equals(object obj)
     {
-      return base.Equals(obj);
+      return (obj is ItcVersion) && this == (ItcVersion)obj;
     }
 
     /// <summary>

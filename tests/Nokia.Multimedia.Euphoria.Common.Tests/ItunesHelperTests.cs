@@ -82,6 +82,7 @@ namespace Nokia.Multimedia.Euphoria.Common.Tests
             Assert.Equal(500, itc.HeaderLength);
             Assert.Equal(492, itc2.HeaderLength);
             Assert.True(itc == new ItcVersion(".Itc", 500, Encoding.ASCII.GetBytes("data")));
+            Assert.True(itc.Equals(new ItcVersion(".ITC", 500, Encoding.ASCII.GetBytes("data"))));
             Assert.True(itc != itc2);
             Assert.True(itc != new ItcVersion(".ITC", 500, Encoding.ASCII.GetBytes("dat4")));
             Assert.True(itc != new ItcVersion(".ITC", 500, Encoding.ASCII.GetBytes("dat")));
